@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Normal movement with speed capped at the rolling maximum.
+/// </summary>
+public class AnimalRollingState : AnimalBaseState
+{
+    public AnimalRollingState(AnimalPhysics animalPhysics) : base(animalPhysics) { }
+    public override void EnterState(AnimalStateManager animal)
+    {
+        animalPhysics.setRollingStateStats();
+        // Undoes the "Pass Wall" layer set by the bouncing state.
+        animal.gameObject.layer = LayerMask.NameToLayer("Default");
+    }
+
+    public override void FixedUpdateState(AnimalStateManager animal)
+    {
+        animalPhysics.DoMove();
+    }
+
+    public override void OnCollisionEnter(AnimalStateManager animal, Collision collision)
+    {
+        animalPhysics.DoCollision(collision);
+    }
+
+    public override void OnTriggerEnter(AnimalStateManager animal)
+    {
+
+    }
+
+    public override void UpdateState(AnimalStateManager animal)
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+// Script that contains all the utility functions that can be useful to a more one script
+
+using UnityEngine;
+
+public class Utils
+{
+    /// <summary>
+    /// Keeps x and z and drops height. The result is not normalized, so its length can shrink.
+    /// </summary>
+    public static Vector3 getDirectionNoY(Vector3 source)
+    {
+        return new Vector3(source.x, 0, source.z);
+    }
+}

@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Singleton that keeps the first instance alive; later copies destroy their whole GameObject.
+/// </summary>
+public class CharacterLoader : MonoBehaviour
+{
+    #region Singleton class: CharacterLoader
+
+    public static CharacterLoader Instance
+    {
+        get; private set;
+    }
+
+    void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+        else
+        {
+            // Destroys the duplicate's GameObject, not just this component.
+            Destroy(gameObject);
+        }
+    }
+
+    void OnDestroy()
+    {
+        // Only the registered instance clears the slot, so a destroyed duplicate cannot null out
+        // the live one.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+    #endregion
+
+    public List<GameObject> Characters { get; private set; }
+
+    public static void InstantiateModel(GameObject model, GameObject parent)
+    {
+        GameObject instantiated = Instantiate(model, parent.transform);
+
+        // Players keep their layer
+        if (parent.GetComponent<PlayerController>() == null)
+        {
+            // It's an animal, set layer
+            SetLayerRecursively(instantiated, LayerMask.NameToLayer("Animal"));
+        }
+    }
+
+    /// <summary>
+    /// Walks the whole hierarchy, so every nested child ends up on the same layer.
+    /// </summary>
+    static void SetLayerRecursively(GameObject obj, int layer)
+    {
+        obj.layer = layer;
+        foreach (Transform child in obj.transform)
+        {
+            SetLayerRecursively(child.gameObject, layer);
+        }
+    }
+}
