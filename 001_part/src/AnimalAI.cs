@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Steers an enemy by moving its transform toward a changing target: another animal, a bumper, the
 /// player or CentreBase. Direction is read by EnemyPhysics to apply force.
 /// </summary>
-public class AnimalAI : MonoBehaviour
+public partial class AnimalAI : MonoBehaviour
 {
     Transform player;
 
@@ -46,6 +46,16 @@ public class AnimalAI : MonoBehaviour
     }
     void Start()
     {
+        // Every animal listens to the same event and reacts only when it is the one that fell.
+        DeathZone.Instance.AnimalDeathEvent.AddListener((GameObject animal) =>
+        {
+            // This animal fell off, it shouldn't exist anymore
+            if (animal == gameObject)
+            {
+                // Removes only this AI component; the GameObject and its physics stay.
+                Destroy(this);
+            }
+        });
         // get refs
         GameObject centreBaseObject = GameObject.Find("CentreBase");
         if (centreBaseObject != null)

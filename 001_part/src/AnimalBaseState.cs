@@ -2,6 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A state holds the physics component it drives; the manager is passed in on every call.
+/// Base for animal states; every callback receives the owning manager so states can switch it.
 /// </summary>
 public abstract class AnimalBaseState
 {

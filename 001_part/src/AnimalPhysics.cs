@@ -22,10 +22,18 @@ public abstract class AnimalPhysics : MonoBehaviour
 
     private Rigidbody lastCollisionObject = null;
 
+    /// <summary>
+    /// Speed at which the character can move while rolling
+    /// </summary>
     protected float Speed { get; set; }
+
+    /// <summary>
+    /// Max velocity the character can reach by rolling
+    /// </summary>
     protected float MaxVelocity { get; set; }
     protected virtual void Awake() 
     {
+        // Assumes a Rigidbody on the same GameObject; subclasses must call base.Awake.
         rigidBody = gameObject.GetComponent<Rigidbody>();
         physicsData = Resources.Load<PhysicsData>("PhysicsData");
     }
@@ -95,6 +103,7 @@ public abstract class AnimalPhysics : MonoBehaviour
         }
     }
 
+    // Common movement method
     public virtual void DoMove()
     {
 

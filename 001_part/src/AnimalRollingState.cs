@@ -8,7 +8,7 @@ public class AnimalRollingState : AnimalBaseState
     public AnimalRollingState(AnimalPhysics animalPhysics) : base(animalPhysics) { }
     public override void EnterState(AnimalStateManager animal)
     {
-        animalPhysics.setRollingStateStats();
+        animalPhysics.setRollingStateStats(); // Changes rigidbody stats for rolling
         // Undoes the "Pass Wall" layer set by the bouncing state.
         animal.gameObject.layer = LayerMask.NameToLayer("Default");
     }
@@ -23,13 +23,16 @@ public class AnimalRollingState : AnimalBaseState
         animalPhysics.DoCollision(collision);
     }
 
+    /// <summary>
+    /// Triggers change nothing here, since the character is already rolling.
+    /// </summary>
     public override void OnTriggerEnter(AnimalStateManager animal)
     {
-
+        // Right state. Triggers are for boosters
     }
 
     public override void UpdateState(AnimalStateManager animal)
     {
-
+        // No Op
     }
 }

@@ -11,7 +11,10 @@ public class AnimalStateManager : MonoBehaviour
     private AnimalPhysics animalPhysics;
     private Coroutine stateTimer;
 
+    // Current state
     public AnimalBaseState CurrentState { get; private set; }
+
+    // Animal States
     public AnimalBouncingState BouncingState { get; private set; }
     public AnimalRollingState RollingState { get; private set; }
 
@@ -45,6 +48,7 @@ public class AnimalStateManager : MonoBehaviour
         state.EnterState(this);
     }
 
+    // Switches after seconds
     public void SwitchState(AnimalBaseState startState, AnimalBaseState endState, float seconds)
     {
         CurrentState = startState;
@@ -79,6 +83,7 @@ public class AnimalStateManager : MonoBehaviour
 
     private IEnumerator StateTimer(float seconds, AnimalBaseState stateAfter) // timer for when to switch from rolling to bouncing and back
     {
+        // Scaled time, so the wait stalls while Time.timeScale is 0.
         yield return new WaitForSeconds(seconds);
 
         SwitchState(stateAfter);

@@ -5,7 +5,7 @@ using System.Linq;
 /// <summary>
 /// Singleton that can survive scene loads and loads animal models from Resources.
 /// </summary>
-public class CharacterLoader : MonoBehaviour
+public partial class CharacterLoader : MonoBehaviour
 {
     [SerializeField]
     private bool loadCharacters;
@@ -31,11 +31,5 @@ public class CharacterLoader : MonoBehaviour
             // Characters stays null when loadCharacters is false.
             Characters = Resources.LoadAll<GameObject>("Fat_animals").ToList();
         }
-    }
-
-    // Called in gameManager
-    public static void InstantiateModel(GameObject model, GameObject parent)
-    {
-        Instantiate(model, parent.transform);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine.Events;
 /// <summary>
 /// Destroys any animal that enters and reports it through AnimalDeathEvent.
 /// </summary>
-public class DeathZone : MonoBehaviour
+public partial class DeathZone : MonoBehaviour
 {
     [SerializeField]
     private ParticleSystem deathParticle;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Tracks animals and bumpers and decides win or loss.
 /// </summary>
-public class GameManager : MonoBehaviour
+public partial class GameManager : MonoBehaviour
 {
     // list of all animals
     public static GameManager Instance { get; private set; }
@@ -15,6 +15,10 @@ public class GameManager : MonoBehaviour
     public GameObject Player { get; private set; }
     public Menu menu;
 
+    /// <summary>
+    /// Keeps the first GameManager; later ones remove only this component, leaving their GameObject
+    /// alive.
+    /// </summary>
     private void Awake()
     {
         if (Instance == null)

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEditor;
 
 
-public class Menu : MonoBehaviour
+public partial class Menu : MonoBehaviour
 {
     public GameObject pauseMenu;
     public GameObject pauseButton;
@@ -39,20 +39,6 @@ public class Menu : MonoBehaviour
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
-    public void Resume()
-    {
-        pauseMenu.SetActive(false);
-        pauseButton.SetActive(true);
-        Time.timeScale = 1;
-    }
-
-    public void Pause()
-    {
-        pauseMenu.SetActive(true);
-        pauseButton.SetActive(false);
-        Time.timeScale = 0;
-    }
-
     /// <summary>
     /// Only a win freezes time. On a loss the scene keeps running, and the camera's listener is
     /// switched on before the lose sound plays.
@@ -76,16 +62,6 @@ public class Menu : MonoBehaviour
         pauseButton.SetActive(false);
     }
 
-    /// <summary>
-    /// The load finishes on the next frame, so resetting time scale after the call still applies
-    /// before the new scene runs.
-    /// </summary>
-    public void LoadScene(int index)
-    {
-        SceneManager.LoadScene(index);
-        Time.timeScale = 1;
-    }
-
     public void Quit()
     {
         SceneManager.LoadScene("MAIN MENU");
@@ -94,5 +70,6 @@ public class Menu : MonoBehaviour
     public void ExitGame()
     {
         EditorApplication.isPlaying = false;
+        Application.Quit();
     }
 }

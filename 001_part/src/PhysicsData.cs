@@ -21,11 +21,17 @@ public class PhysicsData : ScriptableObject
 
     [Header("Animal bumping")]
     [SerializeField] public bool useAnimalForce;
+    /// <summary>
+    /// Impulse applied to the animal that loses a head-on bump.
+    /// </summary>
     [SerializeField] public float winningAnimalBumpForce;
     [SerializeField] public float losingAnimalBumpForce;
 
     [Header("Bumper bumping")]
     [SerializeField] public bool useBumperForce;
+    /// <summary>
+    /// Impulse used only when useBumperForce is set.
+    /// </summary>
     [SerializeField] public float bumperForce;
 
     [Header("Enemy AI")]
@@ -37,5 +43,8 @@ public class PhysicsData : ScriptableObject
     [Header("Animal AI")]
     [SerializeField] public float minSwitchTime = 8f;
     [SerializeField] public float maxSwitchTime = 3f;
+    /// <summary>
+    /// Seconds an animal keeps its flee direction before normal wandering resumes.
+    /// </summary>
     [SerializeField] public float animalFleeDuration = 2f;
 }

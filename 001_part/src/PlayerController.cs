@@ -3,6 +3,8 @@ using UnityEngine.InputSystem;
 
 /// <summary>
 /// OnMove receives input messages from PlayerInput on this object.
+/// We use the Unity Input System Destop Keyboard template
+/// to assign the player controller character controller
 /// </summary>
 [RequireComponent(typeof(PlayerInput))]
 public class PlayerController : MonoBehaviour
@@ -14,6 +16,7 @@ public class PlayerController : MonoBehaviour
         _movementVector = movementValue.Get<Vector2>();
     }
     /// <summary>
+    /// Read-only view of the player's current input direction.
     /// Stick X maps to world X and stick Y to world Z; there is no vertical component.
     /// </summary>
     public Vector3 Direction =>  new Vector3(_movementVector.x, 0, _movementVector.y);

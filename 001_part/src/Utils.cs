@@ -6,6 +6,7 @@ public class Utils
 {
     /// <summary>
     /// Keeps x and z and drops height. The result is not normalized, so its length can shrink.
+    /// Flattens onto the XZ plane; a vertical or zero input returns Vector3.zero.
     /// </summary>
     public static Vector3 getDirectionNoY(Vector3 source)
     {

@@ -5,11 +5,6 @@ using Random = UnityEngine.Random;
 
 public partial class AnimalAI : MonoBehaviour
 {
-    /// <summary>
-    /// A zero target gives a zero direction, so the animal applies no force.
-    /// </summary>
-    public Vector3 Direction => currentTarget.normalized;
-
     private Coroutine directionCoroutine;
 
     private IEnumerator Setup()
@@ -24,7 +19,7 @@ public partial class AnimalAI : MonoBehaviour
             gameManager = GameManager.Instance;
         }
 
-        updateDirection();
+        SwitchToNewTarget();
         directionCoroutine = StartCoroutine(updateDirectionCoroutine());
     }
 
@@ -34,7 +29,7 @@ public partial class AnimalAI : MonoBehaviour
         {
             // Picks a new random interval from 5 to 10 seconds on every loop.
             yield return new WaitForSeconds(Random.Range(5f, 10f));
-            updateDirection();
+            SwitchToNewTarget();
         }
     }
 
@@ -43,7 +38,7 @@ public partial class AnimalAI : MonoBehaviour
     {
         // Picks the flee direction first, then stops the periodic changes so they cannot override
         // it.
-        updateDirection();
+        SwitchToNewTarget();
 
         // Stop the routine for the specified time. Follow the new direction only
         if (directionCoroutine != null)
@@ -54,22 +49,7 @@ public partial class AnimalAI : MonoBehaviour
         yield return new WaitForSeconds(duration);
         
         // Resume with normal directions
-        updateDirection();
+        SwitchToNewTarget();
         directionCoroutine = StartCoroutine(updateDirectionCoroutine());
-    }
-
-    private IEnumerator Start()
-    {
-        // Every animal listens to the same event and reacts only when it is the one that fell.
-        DeathZone.Instance.AnimalDeathEvent.AddListener((GameObject animal) =>
-        {
-            // This animal fell off, it shouldn't exist anymore
-            if (animal == gameObject)
-            {
-                // Removes only this AI component; the GameObject and its physics stay.
-                Destroy(this);
-            }
-        });
-        yield break;
     }
 }

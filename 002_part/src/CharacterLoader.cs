@@ -1,30 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Singleton that keeps the first instance alive; later copies destroy their whole GameObject.
-/// </summary>
-public class CharacterLoader : MonoBehaviour
+public partial class CharacterLoader : MonoBehaviour
 {
     #region Singleton class: CharacterLoader
-
-    public static CharacterLoader Instance
-    {
-        get; private set;
-    }
-
-    void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        else
-        {
-            // Destroys the duplicate's GameObject, not just this component.
-            Destroy(gameObject);
-        }
-    }
 
     void OnDestroy()
     {
@@ -37,8 +16,7 @@ public class CharacterLoader : MonoBehaviour
     }
     #endregion
 
-    public List<GameObject> Characters { get; private set; }
-
+    // Called in gameManager
     public static void InstantiateModel(GameObject model, GameObject parent)
     {
         GameObject instantiated = Instantiate(model, parent.transform);

@@ -4,25 +4,8 @@ using UnityEngine.Events;
 /// <summary>
 /// Raises an event when an "Animal"-tagged object touches this collider.
 /// </summary>
-public class DeathZone : MonoBehaviour
+public partial class DeathZone : MonoBehaviour
 {
-    #region Singleton class: DeathZone
-    
-    public static DeathZone Instance { get; private set; }
-
-    private void Awake()
-    {
-        // Unlike the other singletons, the last DeathZone to wake overwrites Instance.
-        Instance = this;
-    }
-
-    #endregion
-
-    #region Unity event declaration
-
-    public UnityEvent<GameObject> AnimalDeathEvent { get; private set; } = new UnityEvent<GameObject>();
-    #endregion
-
     #region Built-in methods
 
     private void OnCollisionEnter(Collision collision)
