@@ -178,7 +178,7 @@ public partial class AnimalAI : MonoBehaviour
         target = newTarget; // Assign
 
         
-        // Only one of target and bumperTarget is kept at a time.
+        // bumperTarget is kept only while the target is a bumper.
         bumperTarget = null; // Reset bumper target
     }
 
@@ -197,9 +197,7 @@ public partial class AnimalAI : MonoBehaviour
         // Randomly select a bumper
         int randomIndex = Random.Range(0, bumpers.Count);
         bumperTarget = bumpers[randomIndex];
-        // Clearing target makes Update look for a new animal on the next frame unless the animal
-        // is fleeing.
-        target = null; // Reset animal target
+        target = bumperTarget; // Steer toward the bumper
     }
 
     IEnumerator SwitchTargetPeriodically()

@@ -16,7 +16,7 @@ public abstract class AnimalPhysics : MonoBehaviour
 
     private float collisionCooldown;
     /// <summary>
-    /// Holds the cooldown length until Start copies it into collisionCooldown.
+    /// The cooldown length; Start copies it into collisionCooldown.
     /// </summary>
     private float collisionTimer = 0.1f;
 
@@ -42,7 +42,6 @@ public abstract class AnimalPhysics : MonoBehaviour
     {
         // Starts the cooldown full, so the first animal hit is never ignored.
         collisionCooldown = collisionTimer;
-        collisionTimer = 0;
     }
 
     protected virtual void FixedUpdate()
