@@ -75,7 +75,7 @@ namespace UnityEngine
             float delta = Time.fixedDeltaTime * Time.timeScale;
             time += delta;
             Time.deltaTime = delta;
-            foreach (MonoBehaviour behaviour in Behaviours(false).Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Behaviours(false).Where(b => !b.started && !Doomed(b)))
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
@@ -114,6 +114,16 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours(bool started) =>
             Find<MonoBehaviour>().Where(b => b.enabled && b.awoken && (b.started || !started)).ToList();
+
+        // A component on its way out gets no Start.
+        static bool Doomed(Component component)
+        {
+            for (Transform transform = component.transform; transform is not null; transform = transform.parent)
+            {
+                if (destroying.Contains(transform.gameObject)) return true;
+            }
+            return destroying.Contains(component);
+        }
 
         static void EndOfFrame()
         {

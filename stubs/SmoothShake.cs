@@ -30,13 +30,17 @@ namespace SmoothShakeFree
             shaking = StartCoroutine(Shake(preset != null ? preset : defaultPreset));
         }
 
+        // Runs on scaled time: while time stands still, so does the shake.
         IEnumerator Shake(SmoothShakeFreePreset preset)
         {
             for (float end = Time.time + preset.duration; Time.time < end; )
             {
-                transform.position -= offset;
-                offset = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)) * preset.strength;
-                transform.position += offset;
+                if (Time.deltaTime > 0)
+                {
+                    transform.position -= offset;
+                    offset = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)) * preset.strength;
+                    transform.position += offset;
+                }
                 yield return null;
             }
             transform.position -= offset;
