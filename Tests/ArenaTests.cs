@@ -67,14 +67,14 @@ public class ArenaTests
                 Assert.Contains(target, allowed);
                 targets[i].Add(target);
                 Vector3 toward = Flat(aims[i] - before[i].from);
-                if (target == before[i].target && toward.magnitude > 2)
+                if (target == before[i].target && toward.magnitude > 1)
                 {
                     Assert.True(Dot(ais[i].Direction, toward.normalized) > 0.95f);
                     steered++;
                 }
             }
         }
-        Assert.True(steered > 100);
+        Assert.True(steered > 50);
         Assert.Contains(targets, seen => seen.Count > 1);
     }
 

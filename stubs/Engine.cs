@@ -73,6 +73,7 @@ namespace UnityEngine
         public static void Frame()
         {
             float delta = Time.fixedDeltaTime * Time.timeScale;
+            frameCount++;
             time += delta;
             Time.deltaTime = delta;
             foreach (MonoBehaviour behaviour in Behaviours(false).Where(b => !b.started && !Doomed(b)))
@@ -108,7 +109,6 @@ namespace UnityEngine
                     Step(coroutine);
                 }
             }
-            frameCount++;
             EndOfFrame();
         }
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum FindObjectsSortMode { None, InstanceID }
+    public enum FindObjectsSortMode { None }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -29,8 +29,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object obj ? this == obj : other is null && !Alive(this);
 
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-
-        public override string ToString() => name;
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
 
@@ -136,7 +134,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
@@ -168,7 +165,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get; private set; }
-        public Vector3 localPosition { get; set; }
+        Vector3 localPosition;
 
         public Vector3 position
         {

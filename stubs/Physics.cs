@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         Vector3 pendingVelocity, pendingSpin;
 
-        public float mass { get; set; } = 1;
         public Vector3 velocity { get; set; }
         public Vector3 linearVelocity { get => velocity; set => velocity = value; }
         public Vector3 angularVelocity { get; set; }
@@ -19,12 +18,8 @@ namespace UnityEngine
 
         public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => pendingSpin += Change(new Vector3(x, y, z), mode);
 
-        Vector3 Change(Vector3 force, ForceMode mode) => mode switch
-        {
-            ForceMode.Force => force * Time.fixedDeltaTime / mass,
-            ForceMode.Impulse => force / mass,
-            _ => force,
-        };
+        // With mass 1, an impulse is a velocity change.
+        static Vector3 Change(Vector3 force, ForceMode mode) => mode == ForceMode.Force ? force * Time.fixedDeltaTime : force;
 
         internal void ApplyForces()
         {
