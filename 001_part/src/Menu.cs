@@ -64,6 +64,7 @@ public partial class Menu : MonoBehaviour
 
     public void Quit()
     {
+        // Goes back to the menu scene at index 0.
         SceneManager.LoadScene("MAIN MENU");
     }
 
