@@ -168,17 +168,7 @@ namespace UnityEngine
             sceneToLoad = index;
         }
 
-        internal static void Destroy(Object obj)
-        {
-            if (obj is GameObject || obj is Component)
-            {
-                destroying.Add(obj);
-            }
-            else if (obj is not null)
-            {
-                obj.destroyed = true;
-            }
-        }
+        internal static void Destroy(Object obj) => destroying.Add(obj);
 
         static void DestroyNow(GameObject gameObject)
         {
