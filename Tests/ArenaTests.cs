@@ -76,6 +76,17 @@ public class ArenaTests
         }
         Assert.True(steered > 50);
         Assert.Contains(targets, seen => seen.Count > 1);
+
+        // A bumper's trigger switches the target; a bumper picked then is the target itself.
+        bool bumperPicked = false;
+        for (int touch = 0; touch < 100; touch++)
+        {
+            Play.Run("enter Bumper1 Enemy1");
+            Transform target = Host.Field<Transform>(ais[0], "target");
+            Assert.Contains(target, allowed);
+            bumperPicked |= GameManager.Instance.BumperList.Contains(target);
+        }
+        Assert.True(bumperPicked);
     }
 
     [Fact]

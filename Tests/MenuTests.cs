@@ -14,8 +14,8 @@ public class MenuTests
         foreach (string name in new[] { "Launched1", "Launched2", "Launched3" })
         {
             Rigidbody body = Host.Get<Rigidbody>(name);
-            Vector3 along = new Vector3(body.rotation.x, body.rotation.y, body.rotation.z);
-            float thrust = body.velocity.magnitude / along.magnitude;
+            Vector3 along = new Vector3(body.rotation.x, body.rotation.y, body.rotation.z).normalized;
+            float thrust = body.velocity.magnitude;
             Assert.InRange(thrust / Host.Field<float>(Host.Get<RandomLaunch>(name), "velocity"), 0.5f, 1.5f);
             Assert.True((body.velocity - along * thrust).magnitude < 1e-3f);
             Assert.All(new[] { body.angularVelocity.x, body.angularVelocity.y, body.angularVelocity.z }, spin => Assert.InRange(spin, 0f, 1f));

@@ -53,6 +53,8 @@ namespace UnityEngine.InputSystem
     }
 }
 
+// Only in the editor, as in Unity: the game here is built as a player, which has no UnityEditor.
+#if UNITY_EDITOR
 namespace UnityEditor
 {
     public static class EditorApplication
@@ -60,3 +62,4 @@ namespace UnityEditor
         public static bool isPlaying { get => UnityEngine.Engine.Playing; set => UnityEngine.Engine.Playing = value; }
     }
 }
+#endif

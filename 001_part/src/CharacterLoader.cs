@@ -23,6 +23,7 @@ public partial class CharacterLoader : MonoBehaviour
         {
             // Only the component is removed, so its game object stays.
             Destroy(this);
+            return;
         }
 
         if (loadCharacters)

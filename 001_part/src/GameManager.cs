@@ -46,7 +46,7 @@ public partial class GameManager : MonoBehaviour
         DeathZone.Instance.AnimalDeathEvent.AddListener(RemoveAnimalFromGame);
         // Needs one model per animal. The first model always goes to the player; the rest are
         // shuffled for enemies.
-        if(CharacterLoader.Instance != null && CharacterLoader.Instance.Characters.Count >= AnimalList.Count) { // if you have enough models
+        if(CharacterLoader.Instance != null && CharacterLoader.Instance.Characters != null && CharacterLoader.Instance.Characters.Count >= AnimalList.Count) { // if you have enough models
             Queue<GameObject> characterQueue = new(CharacterLoader.Instance.Characters);
             CharacterLoader.InstantiateModel(characterQueue.Dequeue(), Player);
             // Sorting by new GUIDs gives a random order.

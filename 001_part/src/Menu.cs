@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 
 public partial class Menu : MonoBehaviour
@@ -70,7 +72,9 @@ public partial class Menu : MonoBehaviour
 
     public void ExitGame()
     {
+#if UNITY_EDITOR
         EditorApplication.isPlaying = false;
+#endif
         Application.Quit();
     }
 }

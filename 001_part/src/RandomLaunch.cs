@@ -16,7 +16,7 @@ public class RandomLaunch : MonoBehaviour
 
         System.Random rand = new System.Random();
         rb.rotation = Quaternion.Euler(rand.Next(0, 360), rand.Next(0, 360), rand.Next(0, 360));
-        Vector3 direction = new Vector3(rb.rotation.x, rb.rotation.y, rb.rotation.z);
+        Vector3 direction = new Vector3(rb.rotation.x, rb.rotation.y, rb.rotation.z).normalized;
 
         // Thrust is velocity times a random factor in [0.5, 1.5). For example, velocity 10 gives 5
         // to 15.
