@@ -14,11 +14,11 @@ public abstract class AnimalPhysics : MonoBehaviour
 
     protected Rigidbody rigidBody;
 
-    private float collisionCooldown;
+    private float collisionTimer;
     /// <summary>
-    /// The cooldown length; Start copies it into collisionCooldown.
+    /// The cooldown length; Start copies it into collisionTimer.
     /// </summary>
-    private float collisionTimer = 0.1f;
+    private float collisionCooldown = 0.1f;
 
     private Rigidbody lastCollisionObject = null;
 
@@ -41,7 +41,7 @@ public abstract class AnimalPhysics : MonoBehaviour
     protected virtual void Start()
     {
         // Starts the cooldown full, so the first animal hit is never ignored.
-        collisionCooldown = collisionTimer;
+        collisionTimer = collisionCooldown;
     }
 
     protected virtual void FixedUpdate()
@@ -56,13 +56,13 @@ public abstract class AnimalPhysics : MonoBehaviour
         Rigidbody otherRigidBody = collision.gameObject.GetComponent<Rigidbody>(); 
 
         // Repeated hits from the same rigidbody are ignored until the 0.1 s cooldown has passed.
-        if (lastCollisionObject == otherRigidBody && collisionCooldown < collisionTimer)
+        if (lastCollisionObject == otherRigidBody && collisionTimer < collisionCooldown)
         {
             return;
         }
 
         lastCollisionObject = otherRigidBody;
-        collisionCooldown = 0;
+        collisionTimer = 0;
 
         Vector3 forceDirection = Utils.getDirectionNoY(collision.contacts[0].normal);
 
@@ -92,13 +92,13 @@ public abstract class AnimalPhysics : MonoBehaviour
 
     private void runCollisionTimer()
     {
-        if (collisionCooldown < collisionTimer)
+        if (collisionTimer < collisionCooldown)
         {
-            collisionCooldown += Time.fixedDeltaTime;
+            collisionTimer += Time.fixedDeltaTime;
         }
         else
         {
-            collisionCooldown = collisionTimer;
+            collisionTimer = collisionCooldown;
         }
     }
 
